@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum DamageType
+{
+    Physical,
+    Magical,
+    True
+}
