@@ -40,6 +40,7 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
         public const float PI = MathF.PI;
         public static int Max(int a, int b) => Math.Max(a, b);
+        public static int Min(int a, int b) => Math.Min(a, b);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Sin(float f) => MathF.Sin(f);
     }

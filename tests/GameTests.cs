@@ -127,10 +127,17 @@ public class GameTests
         Game.Run("press Shop2");
         Assert.Equal(0, player.gold);
         Assert.Equal("LongbowTower", Slot(0));
+        Game.Run("press Slot0");
         Game.Run("hover Slot0");
         Game.Run("key E");
         Assert.Equal(2, player.gold);
         Assert.Equal("", Slot(0));
+        // The sold slot is no longer selected, so a click on a tile places nothing.
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Click(FreeTiles()[0]);
+        Assert.Empty(entities.towers);
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]
@@ -158,9 +165,17 @@ public class GameTests
     [Fact]
     public void KillGivesExperienceGoldAndALevel()
     {
+        // Two lethal hits in one frame kill once.
+        Enemies()[0].TakeDamage(200, DamageType.True);
         Enemies()[0].TakeDamage(200, DamageType.True);
         Game.Run("wait 0");
         Assert.Equal(new[] { "Leben: 100", "Level: 2", "XP: 0 / 25", "Gold: 12", "Tower: 0 / 5" }, Hud());
+        // Level 10 is the last.
+        (player.level, player.experience, player.levelUpThreshold) = (9, 290, 300);
+        Spawn(1, Far).TakeDamage(200, DamageType.True);
+        player.GainExperience(300);
+        Game.Run("wait 0");
+        Assert.Equal(new[] { "Leben: 100", "Level: 10", "XP: 300 / 300", "Gold: 22", "Tower: 0 / 10" }, Hud());
     }
 
     [Fact]
@@ -203,7 +218,10 @@ public class GameTests
         (_, NormalEnemy enemy) = Charged<LongbowTower>(new Vector3(20, 0));
         GameObject arrows = GameObject.Find("AoeArrow(Clone)");
         Assert.True(Vector3.Distance(arrows.transform.position, enemy.transform.position) < 1);
-        Game.Run("wait 0.9");
+        // The rain hits once each half second, as the fire does.
+        Game.Run("wait 0.1");
+        Assert.Equal(65, enemy.health);
+        Game.Run("wait 0.8");
         Assert.False(arrows == null);
         Game.Run("wait 0.2");
         Assert.True(arrows == null);
@@ -273,6 +291,11 @@ public class GameTests
         Game.Run("hover Shop0");
         Game.Run("key E");
         Assert.Equal(93, player.gold);
+        // A sold tower frees its place in the inventory.
+        Game.Run("hover Slot3");
+        Game.Run("key E");
+        Game.Run("press Shop4");
+        Assert.Equal((93, "MeleeTower"), (player.gold, Slot(3)));
     }
 
     [Fact]

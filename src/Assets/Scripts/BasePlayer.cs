@@ -50,11 +50,11 @@ public class BasePlayer : MonoBehaviour
     {
         experience += exp;
 
-        if (experience >= levelUpThreshold)
+        if (experience >= levelUpThreshold && level < thresholds.Length)
         {
             level++;
             experience -= levelUpThreshold;
-            levelUpThreshold = thresholds[level];
+            levelUpThreshold = thresholds[Mathf.Min(level, thresholds.Length - 1)];
         }
     }
 
@@ -96,6 +96,11 @@ public class BasePlayer : MonoBehaviour
         inv.AddTower(t, p);
     }
 
+    public void RemoveTowerFromInv(GameObject t)
+    {
+        inv.RemoveTower(t);
+    }
+
     public bool AbleToAddTowerToInv()
     {
         return inv.AbleToAddTower();
@@ -119,6 +124,11 @@ public class Inventory
     {
         this.towers.Add(t);
         ui.UpdateTowers(t, p);
+    }
+
+    public void RemoveTower(GameObject t)
+    {
+        this.towers.Remove(t);
     }
 
     public bool AbleToAddTower()

@@ -34,6 +34,10 @@ public class InventoryButton : MonoBehaviour, IPointerEnterHandler, IPointerExit
         {
             this.levelManager.GivePlayerGold(price);
             RemoveTower();
+            if (entityManager.currentSelectedButton == this)
+            {
+                entityManager.currentSelectedButton = null;
+            }
         }
     }
 
@@ -60,6 +64,7 @@ public class InventoryButton : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
     public void RemoveTower()
     {
+        this.levelManager.TakePlayerTower(this.tower);
         this.tower = null;
         this.text.text = "";
         this.button.enabled = false;

@@ -47,6 +47,11 @@ public class LevelManager : MonoBehaviour
         player.AddTowerToInv(t, p);
     }
 
+    public void TakePlayerTower(GameObject t)
+    {
+        player.RemoveTowerFromInv(t);
+    }
+
     public bool BuyTower(int amount, GameObject t)
     {
         if (player.AbleToAddTowerToInv() == true)

@@ -52,9 +52,10 @@ public class NormalEnemy : MonoBehaviour, Enemy
             lastAOEDamageTime = Time.time;
         }
 
-        if (col.gameObject.name == "AoeArrow(Clone)")
+        if (col.gameObject.name == "AoeArrow(Clone)" && Time.time > lastAOEDamageTime + 0.5 )
         {
             TakeDamage(40, DamageType.Physical);
+            lastAOEDamageTime = Time.time;
         }
 
         if (col.gameObject.name == "Crowfeet(Clone)")
@@ -67,6 +68,11 @@ public class NormalEnemy : MonoBehaviour, Enemy
 
     public void TakeDamage(int damage, DamageType damageType)
     {
+        if (health <= 0)
+        {
+            return;
+        }
+
         int damageToTake = damage;
 
         if (damageType == DamageType.Physical)
