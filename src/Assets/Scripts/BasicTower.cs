@@ -89,10 +89,10 @@ public class BasicTower : MonoBehaviour, Tower
             float currentRadian = circumferenceProgress * 2 * Mathf.PI;
 
             float cosX = Mathf.Cos(currentRadian);
-            float cosY = Mathf.Sin(currentRadian);
+            float sinY = Mathf.Sin(currentRadian);
 
             float x = cosX * radius + transform.position.x;
-            float y = cosY * radius + transform.position.y;
+            float y = sinY * radius + transform.position.y;
 
             Vector3 currentPosition = new Vector3(x, y, -1);
 

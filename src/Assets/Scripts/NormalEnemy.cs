@@ -19,7 +19,7 @@ public class NormalEnemy : MonoBehaviour, Enemy
     public GameObject healthBar;
     public GameObject ownHealthBar;
     Canvas canvasHealth;
-    Image redImage;
+    Image greenImage;
     float lastAOEDamageTime { get; set; }
 
     public bool isFlying { get; set; }
@@ -30,7 +30,7 @@ public class NormalEnemy : MonoBehaviour, Enemy
         transform = GetComponent<Transform>();
         this.ownHealthBar = GameObject.Instantiate(healthBar, transform, true);
         this.canvasHealth = ownHealthBar.GetComponent<Canvas>();
-        this.redImage = this.canvasHealth.transform.Find("Green").GetComponent<Image>();
+        this.greenImage = this.canvasHealth.transform.Find("Green").GetComponent<Image>();
         GameObject enemySpawner = GameObject.Find("EnemySpawner");
         Vector3 posOffset = new Vector3(0, 5, 0);
         ownHealthBar.transform.position = transform.position + posOffset;
@@ -88,7 +88,7 @@ public class NormalEnemy : MonoBehaviour, Enemy
 
         health -= damageToTake;
 
-        this.redImage.fillAmount = health / 100f;
+        this.greenImage.fillAmount = health / 100f;
 
         if (health <= 0)
         {

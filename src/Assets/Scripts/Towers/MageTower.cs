@@ -35,8 +35,8 @@ public class MageTower : BasicTower
         attackCooldown = 1f;
         mana = 0;
         ownManaBar = Instantiate(manaBar, transform, true);
-        Canvas manaText = ownManaBar.GetComponent<Canvas>();
-        blueImage = manaText.transform.Find("Blue").GetComponent<Image>();
+        Canvas canvasMana = ownManaBar.GetComponent<Canvas>();
+        blueImage = canvasMana.transform.Find("Blue").GetComponent<Image>();
         blueImage.fillAmount = 0f;
         Vector3 offset = new Vector3(0, -5, 0);
         damageType = DamageType.Magical;

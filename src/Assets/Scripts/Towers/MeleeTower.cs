@@ -28,8 +28,8 @@ public class MeleeTower : BasicTower
         attackCooldown = 1.7f;
         mana = 0;
         ownManaBar = Instantiate(manaBar, transform, true);
-        Canvas manaText = ownManaBar.GetComponent<Canvas>();
-        blueImage = manaText.transform.Find("Blue").GetComponent<Image>();
+        Canvas canvasMana = ownManaBar.GetComponent<Canvas>();
+        blueImage = canvasMana.transform.Find("Blue").GetComponent<Image>();
         blueImage.fillAmount = 0f;
         ranged = false;
         Vector3 offset = new Vector3(0, -5, 0);
