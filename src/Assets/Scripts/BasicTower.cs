@@ -36,7 +36,7 @@ public class BasicTower : MonoBehaviour, Tower
                 {
                     distanceToEnemy = distance;
                     closestEnemy = enemy.GetComponent<Enemy>();
-                    currentEnemy = enemy.GetComponent<Enemy>(); ;
+                    currentEnemy = enemy.GetComponent<Enemy>();
                 }
             }
         }
@@ -69,7 +69,7 @@ public class BasicTower : MonoBehaviour, Tower
     public void SpawnProjectile(Enemy enemy)
     {
         GameObject proj = Instantiate(projectile);
-        Projectile pp = proj.gameObject.GetComponent<Projectile>();
+        Projectile pp = proj.GetComponent<Projectile>();
         pp.tower = this;
         pp.enemy = enemy;
     }

@@ -38,7 +38,7 @@ public class EnemySpawner : MonoBehaviour
         }
         while (true)
         {
-            GameObject enemy = GameObject.Instantiate(enemyPrefab[1], spawnPoint.transform.position, Quaternion.identity);
+            GameObject.Instantiate(enemyPrefab[1], spawnPoint.transform.position, Quaternion.identity);
             yield return new WaitForSeconds(spawnInterval);
         }
 

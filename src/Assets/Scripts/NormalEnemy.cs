@@ -34,7 +34,7 @@ public class NormalEnemy : MonoBehaviour, Enemy
         GameObject enemySpawner = GameObject.Find("EnemySpawner");
         Vector3 posOffset = new Vector3(0, 5, 0);
         ownHealthBar.transform.position = transform.position + posOffset;
-        this.enemySpawner = enemySpawner.gameObject.GetComponent<EnemySpawner>();
+        this.enemySpawner = enemySpawner.GetComponent<EnemySpawner>();
     }
 
     void Update()

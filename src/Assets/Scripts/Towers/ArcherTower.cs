@@ -47,7 +47,7 @@ public class ArcherTower : BasicTower
 
         if (buffActive == false)
         {   
-            this.blueImage.fillAmount = (float)mana / (float)maxMana;
+            this.blueImage.fillAmount = (float)mana / maxMana;
             mana += 10;
         }
     }

@@ -47,7 +47,7 @@ public class CrossbowTower : BasicTower
         }
 
 
-        this.blueImage.fillAmount = (float)mana / (float)maxMana;
+        this.blueImage.fillAmount = (float)mana / maxMana;
 
         base.DealDamage(enemy);
         damage = 20;

@@ -46,7 +46,7 @@ public class HunterTower : BasicTower
     {
         base.DealDamage(enemy);
         mana += 10;
-        blueImage.fillAmount = (float)mana/(float)maxMana;
+        blueImage.fillAmount = (float)mana/maxMana;
     }
 
     public override void UseAbility()

@@ -48,7 +48,7 @@ public class LongbowTower : BasicTower
     {
         base.DealDamage(enemy);
         mana += 10;
-        blueImage.fillAmount = (float)mana/(float)maxMana;
+        blueImage.fillAmount = (float)mana/maxMana;
     }
 
     public override void UseAbility()

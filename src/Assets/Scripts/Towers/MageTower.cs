@@ -47,7 +47,7 @@ public class MageTower : BasicTower
     {
         base.DealDamage(enemy);
         mana += 10;
-        blueImage.fillAmount = (float)mana/(float)maxMana;
+        blueImage.fillAmount = (float)mana/maxMana;
     }
 
     public override void UseAbility()

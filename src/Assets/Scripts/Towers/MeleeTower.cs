@@ -41,7 +41,7 @@ public class MeleeTower : BasicTower
     {
         base.DealDamage(enemy);
         mana += 10;
-        blueImage.fillAmount = (float)mana/(float)maxMana;
+        blueImage.fillAmount = (float)mana/maxMana;
     }
 
     public override void UseAbility()
